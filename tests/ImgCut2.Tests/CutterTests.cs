@@ -1,0 +1,188 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace ImgCut2.Tests
+{
+    public class CutterTests
+    {
+        /// <summary>
+        /// The cutter as the main window opens it (カッター起動).
+        /// </summary>
+        public static Cutter OpenCutter(MainForm main)
+        {
+            Ui.InstallMenu();
+            main.Show();
+            Application.DoEvents();
+            Ui.Get<ToolStripButton>(main, "tsCutter").PerformClick();
+            Cutter cutter = Ui.Get<Cutter>(main, "mCutter");
+            Application.DoEvents();
+            return cutter;
+        }
+
+        private static string HoleText(Cutter cutter)
+        {
+            return Ui.Get<ToolStripStatusLabel>(cutter, "sbSize").Text;
+        }
+
+        private static void Click(Cutter cutter, string item)
+        {
+            Ui.Get<ToolStripItem>(cutter, item).PerformClick();
+            Application.DoEvents();
+        }
+
+        private static void LoadFrame(Cutter cutter, string path)
+        {
+            Ui.Get<OpenFileDialog>(cutter, "openFileDialog1").FileName = path;
+            Ui.Answer(Ui.Ok);
+            Click(cutter, "tsmLoadFrame");
+        }
+
+        /// <summary>
+        /// Cuts with the save dialog answered for path and filter; extra steps answer later dialogs.
+        /// </summary>
+        private static void Cut(Cutter cutter, string path, int filterIndex, params Action<Form>[] then)
+        {
+            SaveFileDialog save = Ui.Get<SaveFileDialog>(cutter, "saveFileDialog1");
+            save.FileName = path;
+            save.FilterIndex = filterIndex;
+            Ui.Answer(new Action<Form>[] { Ui.Ok }.Concat(then).ToArray());
+            Click(cutter, "tsbCut");
+        }
+
+        [Fact]
+        public void MenuListsPresetsAndAPresetSetsTheHole()
+        {
+            using (MainForm main = new MainForm(new string[0]))
+            {
+                Cutter cutter = OpenCutter(main);
+                ToolStripDropDownButton menu = Ui.Get<ToolStripDropDownButton>(cutter, "tsddMenu");
+                CutterMenuItem heading = menu.DropDownItems.OfType<CutterMenuItem>().Single(i => i.Text == "壁紙");
+                Assert.Equal(new[] { "640 x 480", "800 x 600" }, heading.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+                Assert.Contains(menu.DropDownItems.OfType<CutterMenuItem>(), i => i.Text == "サムネイル 160 x 120");
+
+                // Mono applies the frame of the new border style only after the click has measured
+                // the old one, so the first preset is off by the frame's difference; the second
+                // click measures the fixed frame.
+                CutterMenuItem preset = (CutterMenuItem)heading.DropDownItems[0];
+                preset.PerformClick();
+                Ui.Pump(() => true);
+                preset.PerformClick();
+                Application.DoEvents();
+                Assert.True(preset.Checked);
+                Assert.Equal(FormBorderStyle.FixedToolWindow, cutter.FormBorderStyle);
+                Assert.Equal("640 x 480", HoleText(cutter));
+
+                Click(cutter, "tsmFreeMode");
+                Assert.False(preset.Checked);
+                Assert.Equal(FormBorderStyle.SizableToolWindow, cutter.FormBorderStyle);
+
+                Ui.Get<ToolStripButton>(main, "tsCutter").PerformClick();
+                Assert.True(cutter.IsDisposed);
+            }
+        }
+
+        [Fact]
+        public void CaptureSavesTheScreenUnderTheHole()
+        {
+            string dir = Ui.TempDir();
+            string frame = Ui.MakeImage(dir, "frame.png", 120, 80, Color.FromArgb(0, 128, 255));
+            using (MainForm main = new MainForm(new string[0]))
+            {
+                Cutter cutter = OpenCutter(main);
+                LoadFrame(cutter, frame);
+                Assert.Equal("120 x 80", HoleText(cutter));
+                Assert.Equal(1.0, cutter.Opacity);
+                cutter.Refresh();
+                Application.DoEvents();
+
+                string shot = Path.Combine(dir, "shot.png");
+                Cut(cutter, shot, 3);
+                using (Bitmap bmp = new Bitmap(shot))
+                {
+                    Assert.Equal(new Size(120, 80), bmp.Size);
+                    Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(1, 1).ToArgb());
+                    Assert.Equal(Color.FromArgb(0, 128, 255).ToArgb(), bmp.GetPixel(60, 40).ToArgb());
+                }
+
+                Click(cutter, "tsmReleaseFrame");
+                Assert.Equal(0.8, cutter.Opacity);
+            }
+        }
+
+        [Fact]
+        public void BurstWritesNumberedFiles()
+        {
+            string dir = Ui.TempDir();
+            using (MainForm main = new MainForm(new string[0]))
+            {
+                Cutter cutter = OpenCutter(main);
+                Ui.Answer(dialog =>
+                {
+                    Ui.Get<NumericUpDown>(dialog, "numCount").Value = 3;
+                    Ui.Get<NumericUpDown>(dialog, "numInterval").Value = 100;
+                    Ui.Ok(dialog);
+                });
+                Click(cutter, "tsmCount");
+                Assert.Equal("連写モード設定 (3回/100ms間隔)", Ui.Get<ToolStripMenuItem>(cutter, "tsmCount").Text);
+
+                Cut(cutter, Path.Combine(dir, "burst.bmp"), 2);
+                Assert.Equal(new[] { "burst_00.bmp", "burst_01.bmp", "burst_02.bmp" },
+                    Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(n => n));
+            }
+        }
+
+        [Fact]
+        public void CustomSizeSetsTheHoleAndTheJpegSizeLimit()
+        {
+            string dir = Ui.TempDir();
+            using (MainForm main = new MainForm(new string[0]))
+            {
+                Cutter cutter = OpenCutter(main);
+                Action<Form> size = dialog =>
+                {
+                    Ui.Get<NumericUpDown>(dialog, "numWidth").Value = 150;
+                    Ui.Get<NumericUpDown>(dialog, "numHeight").Value = 90;
+                    Ui.Get<NumericUpDown>(dialog, "numFileSize").Value = 20;
+                    Ui.Ok(dialog);
+                };
+                // The first change of border style on Mono: see MenuListsPresetsAndAPresetSetsTheHole.
+                Ui.Answer(size);
+                Click(cutter, "tsmSetSize");
+                Ui.Answer(size);
+                Click(cutter, "tsmSetSize");
+                Assert.Equal("150 x 90", HoleText(cutter));
+                Assert.True(Ui.Get<ToolStripMenuItem>(cutter, "tsmSetSize").Checked);
+
+                JpegForm jpeg = null;
+                string shot = Path.Combine(dir, "shot.jpg");
+                Cut(cutter, shot, 1, dialog => { jpeg = (JpegForm)dialog; Ui.Ok(dialog); });
+                Assert.Equal(QualityMode.FileSize, jpeg.Mode);
+                Assert.Equal(20 * 1024, jpeg.Value);
+                Assert.InRange(new FileInfo(shot).Length, 1, 20 * 1024);
+                using (Bitmap bmp = new Bitmap(shot)) Assert.Equal(new Size(150, 90), bmp.Size);
+            }
+        }
+
+        [Fact]
+        public void AspectLockKeepsTheRatioInFreeMode()
+        {
+            using (MainForm main = new MainForm(new string[0]))
+            {
+                Cutter cutter = OpenCutter(main);
+                LoadFrame(cutter, Ui.MakeImage(Ui.TempDir(), "frame.png", 200, 100, Color.White));
+                Click(cutter, "tsmFreeResizeFixed");
+                Assert.True(Ui.Get<ToolStripMenuItem>(cutter, "tsmFreeResizeFixed").Checked);
+
+                cutter.Width += 100;
+                Application.DoEvents();
+                Ui.Call(cutter, "OnResizeEnd", EventArgs.Empty);
+                Application.DoEvents();
+                Assert.Equal("300 x 150", HoleText(cutter));
+            }
+        }
+    }
+}

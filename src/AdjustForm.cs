@@ -182,7 +182,6 @@ namespace ImgCut2
 			this.numValue.Name = "numValue";
 			this.numValue.Size = new System.Drawing.Size(80, 19);
 			this.numValue.TabIndex = 0;
-			this.numValue.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this.numValue.ValueChanged += new System.EventHandler(this.numValue_ValueChanged);
 			// 
 			// pictureBox1

@@ -154,7 +154,6 @@ namespace ImgCut2
 			this.numQuality.Name = "numQuality";
 			this.numQuality.Size = new System.Drawing.Size(100, 19);
 			this.numQuality.TabIndex = 0;
-			this.numQuality.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this.numQuality.Value = new decimal(new int[] {80,0,0,0});
 			this.numQuality.ValueChanged += new System.EventHandler(this.num_ValueChanged);
 			// 
@@ -173,7 +172,6 @@ namespace ImgCut2
 			this.numFileSize.Name = "numFileSize";
 			this.numFileSize.Size = new System.Drawing.Size(100, 19);
 			this.numFileSize.TabIndex = 1;
-			this.numFileSize.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this.numFileSize.ThousandsSeparator = true;
 			this.numFileSize.Value = new decimal(new int[] {102400,0,0,0});
 			this.numFileSize.ValueChanged += new System.EventHandler(this.num_ValueChanged);

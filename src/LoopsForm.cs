@@ -64,7 +64,6 @@ namespace ImgCut2
 			this.numCount.Name = "numCount";
 			this.numCount.Size = new System.Drawing.Size(80, 19);
 			this.numCount.TabIndex = 0;
-			this.numCount.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this.numCount.Value = new decimal(new int[] {1,0,0,0});
 			// 
 			// label2
@@ -82,7 +81,6 @@ namespace ImgCut2
 			this.numInterval.Name = "numInterval";
 			this.numInterval.Size = new System.Drawing.Size(80, 19);
 			this.numInterval.TabIndex = 1;
-			this.numInterval.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			// 
 			// btOK
 			// 

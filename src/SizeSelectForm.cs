@@ -73,7 +73,6 @@ namespace ImgCut2
 			this.numWidth.Name = "numWidth";
 			this.numWidth.Size = new System.Drawing.Size(80, 19);
 			this.numWidth.TabIndex = 0;
-			this.numWidth.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this.numWidth.Value = new decimal(new int[] {100,0,0,0});
 			// 
 			// label2
@@ -91,7 +90,6 @@ namespace ImgCut2
 			this.numHeight.Name = "numHeight";
 			this.numHeight.Size = new System.Drawing.Size(80, 19);
 			this.numHeight.TabIndex = 1;
-			this.numHeight.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this.numHeight.Value = new decimal(new int[] {100,0,0,0});
 			// 
 			// label3
@@ -109,7 +107,6 @@ namespace ImgCut2
 			this.numFileSize.Name = "numFileSize";
 			this.numFileSize.Size = new System.Drawing.Size(80, 19);
 			this.numFileSize.TabIndex = 2;
-			this.numFileSize.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			this.numFileSize.Value = new decimal(new int[] {100,0,0,0});
 			// 
 			// btOK

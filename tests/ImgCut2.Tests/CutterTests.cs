@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -9,12 +10,13 @@ namespace ImgCut2.Tests
 {
     public class CutterTests
     {
+        private readonly string menuPath = Ui.InstallMenu();
+
         /// <summary>
         /// The cutter as the main window opens it (カッター起動).
         /// </summary>
-        public static Cutter OpenCutter(MainForm main)
+        private static Cutter OpenCutter(MainForm main)
         {
-            Ui.InstallMenu();
             main.Show();
             Application.DoEvents();
             Ui.Get<ToolStripButton>(main, "tsCutter").PerformClick();
@@ -82,6 +84,35 @@ namespace ImgCut2.Tests
 
                 Ui.Get<ToolStripButton>(main, "tsCutter").PerformClick();
                 Assert.True(cutter.IsDisposed);
+            }
+        }
+
+        [Fact]
+        public void MenuEditorSavesAnAddedRowAndCancelWritesNothing()
+        {
+            string before = File.ReadAllText(menuPath);
+            using (MainForm main = new MainForm(new string[0]))
+            {
+                main.Show();
+                Action<string, Action<Form>> edit = (title, close) => Ui.Answer(dialog =>
+                {
+                    DataTable table = (DataTable)Ui.Get<DataGridView>(dialog, "dgvMenu").DataSource;
+                    table.Rows.Add(title, 100, 50, 5, "壁紙");
+                    close(dialog);
+                });
+                edit("取り消し", Ui.Cancel);
+                Ui.Get<ToolStripButton>(main, "tsMenuEdit").PerformClick();
+                Assert.Equal(before, File.ReadAllText(menuPath));
+
+                edit("追加 100 x 50", dialog => Ui.Get<Button>(dialog, "btOK").PerformClick());
+                Ui.Get<ToolStripButton>(main, "tsMenuEdit").PerformClick();
+                Cutter cutter = OpenCutter(main);
+                CutterMenuItem heading = Ui.Get<ToolStripDropDownButton>(cutter, "tsddMenu").DropDownItems
+                    .OfType<CutterMenuItem>().Single(i => i.Text == "壁紙");
+                CutterMenuItem added = heading.DropDownItems.OfType<CutterMenuItem>().Last();
+                Assert.Equal("追加 100 x 50", added.Text);
+                Assert.Equal(new Size(100, 50), added.ItemSize);
+                Assert.Equal(5, added.ItemFileSize);
             }
         }
 

@@ -249,14 +249,15 @@ namespace ImgCut2.Tests
         [Fact]
         public void WindowPlaceIsSavedOnCloseAndRestored()
         {
+            Rectangle place = new Rectangle(Environment.TickCount & 63, 41, 500, 450);
             using (MainForm form = Open())
             {
-                form.SetBounds(37, 41, 500, 450);
+                form.Bounds = place;
                 form.Close();
             }
             using (MainForm form = Open())
             {
-                Assert.Equal(new Rectangle(37, 41, 500, 450), form.Bounds);
+                Assert.Equal(place, form.Bounds);
             }
         }
     }

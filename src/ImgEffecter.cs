@@ -196,13 +196,14 @@ namespace ImgCut2
 			{
 				// The incoming image is round-tripped through a PNG stream so the control holds
 				// its own bitmap, detached from the caller's image and source stream; the
-				// displayed copy and the undo copy are then separate clones.
+				// displayed copy and the undo copy are then separate clones. The copy is 32-bit
+				// ARGB: libgdiplus (Mono) draws no 24-bit image at its own size in a window.
 				if(value != null){
 					Bitmap tmpBitmap;
 					using(MemoryStream ms = new MemoryStream()){
 						value.Save(ms, ImageFormat.Png);
 						ms.Seek(0, SeekOrigin.Begin);
-						tmpBitmap = Image.FromStream(ms) as Bitmap;
+						tmpBitmap = new Bitmap(Image.FromStream(ms));
 					}
 					img.Image = (Image)(tmpBitmap.Clone());
 					// m_OrgImage keeps the state as first loaded; every effect replaces only

@@ -31,10 +31,24 @@ namespace ImgCut2.Tests
         [Fact]
         public void StartWithImagePathShowsItAndItsSize()
         {
-            string path = Ui.MakeImage(Ui.TempDir(), "start.png", 320, 200, Color.Blue);
+            // A photo's 24-bit pixels, as JPEG files have them.
+            string path = Path.Combine(Ui.TempDir(), "start.png");
+            using (Bitmap bmp = new Bitmap(320, 200, System.Drawing.Imaging.PixelFormat.Format24bppRgb))
+            {
+                using (Graphics g = Graphics.FromImage(bmp)) g.Clear(Color.Blue);
+                bmp.Save(path);
+            }
             using (MainForm form = Open(path))
             {
                 AssertLoaded(form, 320, 200);
+                ImgEffecter effecter = Ui.Get<ImgEffecter>(form, "BaseImg");
+                effecter.Refresh();
+                using (Bitmap screen = new Bitmap(1, 1))
+                {
+                    using (Graphics g = Graphics.FromImage(screen))
+                        g.CopyFromScreen(effecter.PointToScreen(new Point(10, 10)), Point.Empty, new Size(1, 1));
+                    Assert.Equal(Color.Blue.ToArgb(), screen.GetPixel(0, 0).ToArgb());
+                }
                 Assert.Equal(320m, Ui.Get<NumericUpDown>(form, "numResizeXPixel").Value);
                 Assert.Equal(200m, Ui.Get<NumericUpDown>(form, "numResizeYPixel").Value);
             }

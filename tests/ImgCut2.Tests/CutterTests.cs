@@ -30,9 +30,16 @@ namespace ImgCut2.Tests
             return Ui.Get<ToolStripStatusLabel>(cutter, "sbSize").Text;
         }
 
-        private static void Click(Cutter cutter, string item)
+        /// <summary>
+        /// Chooses an item as a user does, with the tsddMenu drop-down open.
+        /// </summary>
+        private static void Choose(Cutter cutter, string item)
         {
+            ToolStripDropDownButton menu = Ui.Get<ToolStripDropDownButton>(cutter, "tsddMenu");
+            menu.ShowDropDown();
+            Application.DoEvents();
             Ui.Get<ToolStripItem>(cutter, item).PerformClick();
+            menu.HideDropDown();
             Application.DoEvents();
         }
 
@@ -40,7 +47,7 @@ namespace ImgCut2.Tests
         {
             Ui.Get<OpenFileDialog>(cutter, "openFileDialog1").FileName = path;
             Ui.Answer(Ui.Ok);
-            Click(cutter, "tsmLoadFrame");
+            Choose(cutter, "tsmLoadFrame");
         }
 
         /// <summary>
@@ -52,7 +59,7 @@ namespace ImgCut2.Tests
             save.FileName = path;
             save.FilterIndex = filterIndex;
             Ui.Answer(new Action<Form>[] { Ui.Ok }.Concat(then).ToArray());
-            Click(cutter, "tsbCut");
+            Ui.Get<ToolStripButton>(cutter, "tsbCut").PerformClick();
         }
 
         [Fact]
@@ -66,9 +73,9 @@ namespace ImgCut2.Tests
                 Assert.Equal(new[] { "640 x 480", "800 x 600" }, heading.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
                 Assert.Contains(menu.DropDownItems.OfType<CutterMenuItem>(), i => i.Text == "サムネイル 160 x 120");
 
-                // Mono applies the frame of the new border style only after the click has measured
-                // the old one, so the first preset is off by the frame's difference; the second
-                // click measures the fixed frame.
+                // Mono applies a new border style after the handler has measured the window, so
+                // the hole set in the same click as the change from the sizable frame may come out
+                // off by the frame; the preset is chosen twice (README, Under Mono).
                 CutterMenuItem preset = (CutterMenuItem)heading.DropDownItems[0];
                 preset.PerformClick();
                 Ui.Pump(() => true);
@@ -78,7 +85,7 @@ namespace ImgCut2.Tests
                 Assert.Equal(FormBorderStyle.FixedToolWindow, cutter.FormBorderStyle);
                 Assert.Equal("640 x 480", HoleText(cutter));
 
-                Click(cutter, "tsmFreeMode");
+                Choose(cutter, "tsmFreeMode");
                 Assert.False(preset.Checked);
                 Assert.Equal(FormBorderStyle.SizableToolWindow, cutter.FormBorderStyle);
 
@@ -139,7 +146,7 @@ namespace ImgCut2.Tests
                     Assert.Equal(Color.FromArgb(0, 128, 255).ToArgb(), bmp.GetPixel(60, 40).ToArgb());
                 }
 
-                Click(cutter, "tsmReleaseFrame");
+                Choose(cutter, "tsmReleaseFrame");
                 Assert.Equal(0.8, cutter.Opacity);
             }
         }
@@ -157,7 +164,7 @@ namespace ImgCut2.Tests
                     Ui.Get<NumericUpDown>(dialog, "numInterval").Value = 100;
                     Ui.Ok(dialog);
                 });
-                Click(cutter, "tsmCount");
+                Choose(cutter, "tsmCount");
                 Assert.Equal("連写モード設定 (3回/100ms間隔)", Ui.Get<ToolStripMenuItem>(cutter, "tsmCount").Text);
 
                 Cut(cutter, Path.Combine(dir, "burst.bmp"), 2);
@@ -180,11 +187,11 @@ namespace ImgCut2.Tests
                     Ui.Get<NumericUpDown>(dialog, "numFileSize").Value = 20;
                     Ui.Ok(dialog);
                 };
-                // The first change of border style on Mono: see MenuListsPresetsAndAPresetSetsTheHole.
+                // Twice, for the first change of border style: see MenuListsPresetsAndAPresetSetsTheHole.
                 Ui.Answer(size);
-                Click(cutter, "tsmSetSize");
+                Choose(cutter, "tsmSetSize");
                 Ui.Answer(size);
-                Click(cutter, "tsmSetSize");
+                Choose(cutter, "tsmSetSize");
                 Assert.Equal("150 x 90", HoleText(cutter));
                 Assert.True(Ui.Get<ToolStripMenuItem>(cutter, "tsmSetSize").Checked);
 
@@ -205,7 +212,7 @@ namespace ImgCut2.Tests
             {
                 Cutter cutter = OpenCutter(main);
                 LoadFrame(cutter, Ui.MakeImage(Ui.TempDir(), "frame.png", 200, 100, Color.White));
-                Click(cutter, "tsmFreeResizeFixed");
+                Choose(cutter, "tsmFreeResizeFixed");
                 Assert.True(Ui.Get<ToolStripMenuItem>(cutter, "tsmFreeResizeFixed").Checked);
 
                 cutter.Width += 100;

@@ -38,10 +38,12 @@ namespace ImgCut2
         {
             if (mode == QualityMode.Level) return EncodeJpeg(image, value);
 
-            // 画質 lo は収まり、hi は収まらない（101 は番兵）ところまで二分探索する。
             byte[] best = EncodeJpeg(image, 0);
+            if (best.Length > value) return best;
+
+            // 画質 lo は収まり、hi は収まらない（101 は番兵）ところまで二分探索する。
             int lo = 0, hi = 101;
-            while (best.Length <= value && hi - lo > 1)
+            while (hi - lo > 1)
             {
                 int mid = (lo + hi) / 2;
                 byte[] data = EncodeJpeg(image, mid);

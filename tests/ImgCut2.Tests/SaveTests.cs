@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -69,10 +70,7 @@ namespace ImgCut2.Tests
             SaveFileDialog save = Ui.Get<SaveFileDialog>(form, "saveFileDialog1");
             save.FileName = path;
             save.FilterIndex = filterIndex;
-            Action<Form>[] steps = new Action<Form>[then.Length + 1];
-            steps[0] = Ui.Ok;
-            then.CopyTo(steps, 1);
-            Ui.Answer(steps);
+            Ui.Answer(new Action<Form>[] { Ui.Ok }.Concat(then).ToArray());
             Ui.Get<ToolStripButton>(form, "tsSaveFile").PerformClick();
         }
 

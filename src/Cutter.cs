@@ -191,7 +191,7 @@ namespace ImgCut2
 
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
             statusStrip1.SizingGrip = false;
-            SetHoleSize(selectedMenu.ItemSize);
+            SetHoleSizeAfterBorder(selectedMenu.ItemSize);
             tsmFreeResizeFixed.Checked = false;
         }
 
@@ -234,7 +234,7 @@ namespace ImgCut2
             selectedMenu.ItemHeight = form.CutSize.Height;
             selectedMenu.ItemFileSize = form.FileSize;
             selectedMenu.Checked = true;
-            SetHoleSize(this.selectedMenu.ItemSize);
+            SetHoleSizeAfterBorder(this.selectedMenu.ItemSize);
             tsmFreeResizeFixed.Checked = false;
         }
 
@@ -424,6 +424,17 @@ namespace ImgCut2
         private void SetHoleSize(Size cutHoleSize)
         {
             SetHoleSize(cutHoleSize.Width, cutHoleSize.Height);
+        }
+
+        /// <summary>
+        /// Mono applies a new border style only after the pending window events, so a hole set
+        /// right after the change is measured against the old frame; it is set again after them.
+        /// </summary>
+        private void SetHoleSizeAfterBorder(Size cutHoleSize)
+        {
+            SetHoleSize(cutHoleSize);
+            Application.DoEvents();
+            SetHoleSize(cutHoleSize);
         }
               
         #endregion
@@ -989,7 +1000,7 @@ namespace ImgCut2
 			// openFileDialog1
 			// 
 			this.openFileDialog1.Filter = "イメージファイル (*.bmp;*.dib;*.jpg;*.jpe*;*.gif;*.png;*.ico;*.cur)|*.BMP;*.DIB;*.JP" +
-				"G;*.JPE*;*.GIF;*.PNG;*.ICO;*.CUR|全てのファイル (*.*)|*.*";
+				"G;*.JPE*;*.GIF;*.PNG;*.ICO;*.CUR;*.bmp;*.dib;*.jpg;*.jpe*;*.gif;*.png;*.ico;*.cur|全てのファイル (*.*)|*.*";
 			this.openFileDialog1.Title = "イメージファイルの読み込み";
 			// 
 			// Cutter

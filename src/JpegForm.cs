@@ -203,7 +203,6 @@ namespace ImgCut2
 			this.lbSize.Name = "lbSize";
 			this.lbSize.Size = new System.Drawing.Size(112, 16);
 			this.lbSize.Text = "0 バイト";
-			this.lbSize.TextAlign = System.Drawing.ContentAlignment.TopRight;
 			// 
 			// pictureBox1
 			// 

@@ -441,7 +441,7 @@ namespace ImgCut2 {
             // 
             // openFileDialog1
             // 
-            this.openFileDialog1.Filter = "イメージファイル (*.bmp;*.dib;*.jpg;*.jpe*;*.gif;*.png;*.ico;*.cur)|*.BMP;*.DIB;*.JPG;*.JPE*;*.GIF;*.PNG;*.ICO;*.CUR|全てのファイル (*.*)|*.*";
+            this.openFileDialog1.Filter = "イメージファイル (*.bmp;*.dib;*.jpg;*.jpe*;*.gif;*.png;*.ico;*.cur)|*.BMP;*.DIB;*.JPG;*.JPE*;*.GIF;*.PNG;*.ICO;*.CUR;*.bmp;*.dib;*.jpg;*.jpe*;*.gif;*.png;*.ico;*.cur|全てのファイル (*.*)|*.*";
             this.openFileDialog1.Title = "イメージファイルの読み込み";
             // 
             // groupResize
@@ -546,7 +546,7 @@ namespace ImgCut2 {
             this.numResizeYPixel.Name = "numResizeYPixel";
             this.numResizeYPixel.Size = new System.Drawing.Size(64, 19);
             this.numResizeYPixel.TabIndex = 8;
-            this.numResizeYPixel.TextAlign = HorizontalAlignment.Right;
+            this.numResizeYPixel.TextAlign = HorizontalAlignment.Left;
             // 
             // numResizeXPixel
             // 
@@ -555,7 +555,7 @@ namespace ImgCut2 {
             this.numResizeXPixel.Name = "numResizeXPixel";
             this.numResizeXPixel.Size = new System.Drawing.Size(64, 19);
             this.numResizeXPixel.TabIndex = 7;
-            this.numResizeXPixel.TextAlign = HorizontalAlignment.Right;
+            this.numResizeXPixel.TextAlign = HorizontalAlignment.Left;
             this.numResizeXPixel.ValueChanged += this.numResizeXPixel_ValueChanged;
             this.numResizeXPixel.KeyUp += this.numResizeXPixel_KeyUp;
             // 
@@ -593,7 +593,7 @@ namespace ImgCut2 {
             this.numResizeYPer.Name = "numResizeYPer";
             this.numResizeYPer.Size = new System.Drawing.Size(64, 19);
             this.numResizeYPer.TabIndex = 4;
-            this.numResizeYPer.TextAlign = HorizontalAlignment.Right;
+            this.numResizeYPer.TextAlign = HorizontalAlignment.Left;
             this.numResizeYPer.Value = new decimal(new int[] {100,0,0,0});
             this.numResizeYPer.ValueChanged += this.numResizeYPer_ValueChanged;
             this.numResizeYPer.KeyUp += this.numResizeYPer_KeyUp;
@@ -605,7 +605,7 @@ namespace ImgCut2 {
             this.numResizeXPer.Name = "numResizeXPer";
             this.numResizeXPer.Size = new System.Drawing.Size(64, 19);
             this.numResizeXPer.TabIndex = 3;
-            this.numResizeXPer.TextAlign = HorizontalAlignment.Right;
+            this.numResizeXPer.TextAlign = HorizontalAlignment.Left;
             this.numResizeXPer.Value = new decimal(new int[] {100,0,0,0});
             this.numResizeXPer.ValueChanged += this.numResizeXPer_ValueChanged;
             this.numResizeXPer.KeyUp += this.numResizeXPer_KeyUp;

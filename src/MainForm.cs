@@ -296,6 +296,9 @@ namespace ImgCut2 {
                 // The whole source is stretched to the target size. The aspect ratio is kept only
                 // if the pixel fields keep it.
                 grafc.DrawImage(this.BaseImg.Image, 0, 0, scRsize.Width, scRsize.Height);
+                // libgdiplus (Mono) ignores a flip with no turn on a bitmap that a Graphics has
+                // drawn on, so the flips and turns work on a copy.
+                bmTemp = (Bitmap)bmTemp.Clone();
                 if (this.tsmResizeUD.Checked) {
                     // Rotate180FlipX is a vertical flip: turning 180° and then mirroring
                     // left-right leaves only the top-bottom swap.

@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -71,14 +70,15 @@ namespace ImgCut2.Tests
                 ToolStripDropDownButton menu = Ui.Get<ToolStripDropDownButton>(cutter, "tsddMenu");
                 CutterMenuItem heading = menu.DropDownItems.OfType<CutterMenuItem>().Single(i => i.Text == "壁紙");
                 Assert.Equal(new[] { "640 x 480", "800 x 600" }, heading.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
-                Assert.Contains(menu.DropDownItems.OfType<CutterMenuItem>(), i => i.Text == "サムネイル 160 x 120");
+                CutterMenuItem thumbnail = menu.DropDownItems.OfType<CutterMenuItem>().Single(i => i.Text == "サムネイル 160 x 120");
 
-                // Mono applies a new border style after the handler has measured the window, so
-                // the hole set in the same click as the change from the sizable frame may come out
-                // off by the frame; the preset is chosen twice (README, Under Mono).
+                // Each preset is chosen once from free mode; the closed cutter keeps 640 x 480, so
+                // at least one of the two changes the hole whatever size the cutter opened at.
+                thumbnail.PerformClick();
+                Application.DoEvents();
+                Assert.Equal("160 x 120", HoleText(cutter));
+                Choose(cutter, "tsmFreeMode");
                 CutterMenuItem preset = (CutterMenuItem)heading.DropDownItems[0];
-                preset.PerformClick();
-                Ui.Pump(() => true);
                 preset.PerformClick();
                 Application.DoEvents();
                 Assert.True(preset.Checked);
@@ -101,10 +101,21 @@ namespace ImgCut2.Tests
             using (MainForm main = new MainForm(new string[0]))
             {
                 main.Show();
+                // A row added with 追加 is typed in cell by cell, moving on with Tab, after a click
+                // on the 親メニュー header (a sorted column's edit also changed other rows).
                 Action<string, Action<Form>> edit = (title, close) => Ui.Answer(dialog =>
                 {
-                    DataTable table = (DataTable)Ui.Get<DataGridView>(dialog, "dgvMenu").DataSource;
-                    table.Rows.Add(title, 100, 50, 5, "壁紙");
+                    DataGridView grid = Ui.Get<DataGridView>(dialog, "dgvMenu");
+                    Ui.Call(grid, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(
+                        grid.Columns["Parent"].Index, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+                    Ui.Get<Button>(dialog, "btAdd").PerformClick();
+                    string[] values = { title, "100", "50", "5", "壁紙" };
+                    for (int i = 0; i < values.Length; i++)
+                    {
+                        if (i > 0) Ui.Call(grid, "ProcessDialogKey", Keys.Tab);
+                        grid.BeginEdit(true);
+                        grid.EditingControl.Text = values[i];
+                    }
                     close(dialog);
                 });
                 edit("取り消し", Ui.Cancel);
@@ -116,8 +127,8 @@ namespace ImgCut2.Tests
                 Cutter cutter = OpenCutter(main);
                 CutterMenuItem heading = Ui.Get<ToolStripDropDownButton>(cutter, "tsddMenu").DropDownItems
                     .OfType<CutterMenuItem>().Single(i => i.Text == "壁紙");
-                CutterMenuItem added = heading.DropDownItems.OfType<CutterMenuItem>().Last();
-                Assert.Equal("追加 100 x 50", added.Text);
+                Assert.Equal(new[] { "640 x 480", "800 x 600", "追加 100 x 50" }, heading.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+                CutterMenuItem added = (CutterMenuItem)heading.DropDownItems[2];
                 Assert.Equal(new Size(100, 50), added.ItemSize);
                 Assert.Equal(5, added.ItemFileSize);
             }
@@ -187,9 +198,6 @@ namespace ImgCut2.Tests
                     Ui.Get<NumericUpDown>(dialog, "numFileSize").Value = 20;
                     Ui.Ok(dialog);
                 };
-                // Twice, for the first change of border style: see MenuListsPresetsAndAPresetSetsTheHole.
-                Ui.Answer(size);
-                Choose(cutter, "tsmSetSize");
                 Ui.Answer(size);
                 Choose(cutter, "tsmSetSize");
                 Assert.Equal("150 x 90", HoleText(cutter));

@@ -181,20 +181,6 @@ namespace ImgCut2.Tests
             }
         }
 
-        /// <summary>
-        /// libgdiplus 6.1 (Mono) leaves a bitmap that Graphics has drawn on unchanged when
-        /// RotateFlip only flips it; rotations, with or without a flip, work.
-        /// </summary>
-        private static bool PlainFlipWorks()
-        {
-            using (Bitmap bmp = new Bitmap(2, 1))
-            {
-                using (Graphics g = Graphics.FromImage(bmp)) g.FillRectangle(Brushes.Red, 0, 0, 1, 1);
-                bmp.RotateFlip(RotateFlipType.RotateNoneFlipX);
-                return bmp.GetPixel(1, 0).ToArgb() == Color.Red.ToArgb();
-            }
-        }
-
         [Fact]
         public void FlipsAndRotationsMoveTheCorner()
         {
@@ -202,15 +188,12 @@ namespace ImgCut2.Tests
             {
                 ToolStripMenuItem ud = Ui.Get<ToolStripMenuItem>(form, "tsmResizeUD");
                 ToolStripMenuItem lr = Ui.Get<ToolStripMenuItem>(form, "tsmResizeLR");
-                if (PlainFlipWorks())
-                {
-                    ud.PerformClick();
-                    Assert.Equal(Color.Red.ToArgb(), Resize(form).GetPixel(1, 18).ToArgb());
-                    ud.PerformClick();
-                    lr.PerformClick();
-                    Assert.Equal(Color.Red.ToArgb(), Resize(form).GetPixel(38, 1).ToArgb());
-                    lr.PerformClick();
-                }
+                ud.PerformClick();
+                Assert.Equal(Color.Red.ToArgb(), Resize(form).GetPixel(1, 18).ToArgb());
+                ud.PerformClick();
+                lr.PerformClick();
+                Assert.Equal(Color.Red.ToArgb(), Resize(form).GetPixel(38, 1).ToArgb());
+                lr.PerformClick();
 
                 Ui.Get<ToolStripMenuItem>(form, "tsmResizeRoll90").PerformClick();
                 Bitmap turned = Resize(form);

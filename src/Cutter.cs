@@ -315,6 +315,7 @@ namespace ImgCut2
 
                         Graphics g = Graphics.FromImage(dst);
                         g.DrawImage(src, rectDst, rectSrc, GraphicsUnit.Pixel);
+                        g.Dispose();
                     }
                     bmp = dst;
                 }
@@ -483,6 +484,7 @@ namespace ImgCut2
             Graphics g = System.Drawing.Graphics.FromImage(src);
             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
             g.DrawImage(frm, 0, 0, src.Width, src.Height);
+            g.Dispose();
   
             return src;
         }
@@ -504,6 +506,8 @@ namespace ImgCut2
             rect = GetCutRect();
             g = Graphics.FromImage(bmpCut);
             g.DrawImage(bmpScreen, dest, rect, GraphicsUnit.Pixel);
+            g.Dispose();
+            bmpScreen.Dispose();
 
             // フレームの合成
             var osInfo = System.Environment.OSVersion;
@@ -645,7 +649,9 @@ namespace ImgCut2
                 {
                     Bitmap bmp = new Bitmap(openFileDialog1.FileName);
                     bmp.MakeTransparent(System.Drawing.Color.Magenta);
+                    Image oldFrame = this.pictureBox1.Image;
                     this.pictureBox1.Image = bmp;
+                    if (oldFrame != null) oldFrame.Dispose();
                     pictureBox1.Tag = openFileDialog1.FileName;
                     this.SetHoleSize(bmp.Size);
                     this.Opacity = 1.0;
@@ -660,7 +666,9 @@ namespace ImgCut2
 
         private void tsmReleaseFrame_Click(object sender, EventArgs e)
         {
+            Image oldFrame = this.pictureBox1.Image;
             this.pictureBox1.Image = null;
+            if (oldFrame != null) oldFrame.Dispose();
             pictureBox1.Tag = "";
             // 0.8 is the same opacity the form starts with.
             this.Opacity = 0.8;

@@ -271,6 +271,7 @@ namespace ImgCut2
 			if(adjust.ShowDialog(this) == DialogResult.OK){
 				img.Image = adjust.AdjustImage;
 			}
+			adjust.Dispose();
 		}
 
 		private void tsmiGamma_Click(object sender, System.EventArgs e)
@@ -279,6 +280,7 @@ namespace ImgCut2
 			if(adjust.ShowDialog(this) == DialogResult.OK){
 				img.Image = adjust.AdjustImage;
 			}
+			adjust.Dispose();
 		}
 
 		private void tsmiBrightness_Click(object sender, System.EventArgs e)
@@ -287,6 +289,7 @@ namespace ImgCut2
 			if(adjust.ShowDialog(this) == DialogResult.OK){
 				img.Image = adjust.AdjustImage;
 			}
+			adjust.Dispose();
 		}
 
 		private void tsmiGray_Click(object sender, System.EventArgs e)
@@ -313,6 +316,7 @@ namespace ImgCut2
 			if(adjust.ShowDialog(this) == DialogResult.OK){
 				img.Image = adjust.AdjustImage;
 			}
+			adjust.Dispose();
 		}
 
 		private void tsmiUndo_Click(object sender, System.EventArgs e)

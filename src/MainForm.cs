@@ -94,10 +94,13 @@ namespace ImgCut2 {
                 // Settings are loaded before saving, so fields this form does not set keep their
                 // stored values.
                 setFile.LoadOptions();
-                setFile.mainTop = this.Top;
-                setFile.mainLeft = this.Left;
-                setFile.mainWidth = this.Width;
-                setFile.mainHeight = this.Height;
+                // A minimized window's bounds lie off-screen, so the place it is restored to is
+                // saved instead.
+                Rectangle rcMain = (this.WindowState == FormWindowState.Minimized) ? this.RestoreBounds : this.Bounds;
+                setFile.mainTop = rcMain.Top;
+                setFile.mainLeft = rcMain.Left;
+                setFile.mainWidth = rcMain.Width;
+                setFile.mainHeight = rcMain.Height;
                 setFile.lastSideFolder = this.folderDialog1.SelectedPath;
                 setFile.SaveOptions();
             }
@@ -355,6 +358,7 @@ namespace ImgCut2 {
         private void tsMenuEdit_Click(Object sender, EventArgs e) {
             MenuEditForm fMenuEdit = new MenuEditForm();
             fMenuEdit.ShowDialog();
+            fMenuEdit.Dispose();
         }
 
         private void tｓBGcolor_Click(Object sender, EventArgs e) {
@@ -564,8 +568,9 @@ namespace ImgCut2 {
                     try {
                         using (FileStream fs = new FileStream(fi.FullName, FileMode.Open, FileAccess.Read, FileShare.Read)) {
                             // Image.FromStream throws for files that are not images; the inner
-                            // catch skips them and moves on to the next file.
-                            this.SetImage(Image.FromStream(fs, false, false));
+                            // catch skips them and moves on to the next file. Only the thumbnail
+                            // is kept, so the full-size image is released once it is made.
+                            using (Image imSource = Image.FromStream(fs, false, false)) this.SetImage(imSource);
                         }
 
                         //ListViewに追加

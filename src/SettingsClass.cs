@@ -89,7 +89,15 @@ namespace ImgCut2
 
 				//XMLファイルから読み込み、逆シリアル化する
 				if(serializer.CanDeserialize(tr)){
-					settings = (SettingsClass)serializer.Deserialize(tr);
+					// The file is closed even when its content cannot be deserialized, so a later
+					// save can write it.
+					try{
+						settings = (SettingsClass)serializer.Deserialize(tr);
+					}
+					finally{
+						tr.Close();
+						sr.Close();
+					}
 				}
 				else{
 					tr.Close();

@@ -181,6 +181,21 @@ namespace ImgCut2.Tests
                 Cut(cutter, Path.Combine(dir, "burst.bmp"), 2);
                 Assert.Equal(new[] { "burst_00.bmp", "burst_01.bmp", "burst_02.bmp" },
                     Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(n => n));
+
+                // Each shot captures the whole screen (5 MB at 1280 x 1024) to cut the hole from:
+                // 20 small shots to the clipboard keep far less than 20 screens (100 MB).
+                Ui.Get<ToolStripDropDownButton>(cutter, "tsddMenu").DropDownItems.OfType<CutterMenuItem>()
+                    .Single(i => i.Text == "サムネイル 160 x 120").PerformClick();
+                Ui.Answer(dialog =>
+                {
+                    Ui.Get<NumericUpDown>(dialog, "numCount").Value = 20;
+                    Ui.Get<NumericUpDown>(dialog, "numInterval").Value = 0;
+                    Ui.Ok(dialog);
+                });
+                Choose(cutter, "tsmCount");
+                Choose(cutter, "tsmToClip");
+                long growth = Ui.MemoryGrowth(() => Ui.Get<ToolStripButton>(cutter, "tsbCut").PerformClick());
+                Assert.True(growth < 100, growth + " MB");
             }
         }
 

@@ -124,6 +124,19 @@ namespace ImgCut2.Tests
                 Ui.Get<ToolStripButton>(form, "tsbResizeView").PerformClick();
                 Assert.Equal(128, side.Width);
                 Assert.Equal(88, resize.Height);
+
+                // Only the thumbnails are kept: a folder of twelve 2000 x 2000 images (16 MB each
+                // when decoded) is listed without keeping them.
+                string large = Ui.TempDir();
+                for (int i = 0; i < 12; i++) Ui.MakeImage(large, i + ".png", 2000, 2000, Color.Blue);
+                Ui.Get<FolderBrowserDialog>(form, "folderDialog1").SelectedPath = large;
+                Ui.Answer(Ui.Ok);
+                long growth = Ui.MemoryGrowth(() =>
+                {
+                    Ui.Get<Button>(form, "btSelectFolder").PerformClick();
+                    Ui.Pump(() => !worker.IsBusy && list.Items.Count == 12);
+                });
+                Assert.True(growth < 100, growth + " MB");
             }
         }
 

@@ -94,6 +94,26 @@ namespace ImgCut2.Tests
             return path;
         }
 
+        [System.Runtime.InteropServices.DllImport("libc")]
+        private static extern int malloc_trim(UIntPtr pad);
+
+        /// <summary>
+        /// How far the process's resident memory grows while the action runs, in MB. Garbage is
+        /// collected and freed memory given back first, so what the action leaves unreleased is
+        /// what grows.
+        /// </summary>
+        public static long MemoryGrowth(Action action)
+        {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            malloc_trim(UIntPtr.Zero);
+            Process process = Process.GetCurrentProcess();
+            long before = process.WorkingSet64;
+            action();
+            process.Refresh();
+            return (process.WorkingSet64 - before) / (1024 * 1024);
+        }
+
         public static string TempDir()
         {
             string dir = Path.Combine(Path.GetTempPath(), "ImgCut2Tests", Guid.NewGuid().ToString("N"));

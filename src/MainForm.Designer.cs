@@ -34,7 +34,7 @@ namespace ImgCut2 {
         private Label label3;
         private Label label2;
         private ComboBox listResizeMode;
-        private ToolStripButton tｓBGcolor;
+        private ToolStripButton tsBGcolor;
         private ColorDialog colorDialog1;
         private ToolStripStatusLabel toolStripStatusLabel1;
         private ToolStripStatusLabel toolStripStatusLabel2;
@@ -88,7 +88,7 @@ namespace ImgCut2 {
             this.tsSaveFile = new ToolStripButton();
             this.tsOpenClip = new ToolStripButton();
             this.toolStripSeparator2 = new ToolStripSeparator();
-            this.tｓBGcolor = new ToolStripButton();
+            this.tsBGcolor = new ToolStripButton();
             this.toolStripSplitButton1 = new ToolStripSplitButton();
             this.tsmResizeUD = new ToolStripMenuItem();
             this.tsmResizeLR = new ToolStripMenuItem();
@@ -254,7 +254,7 @@ namespace ImgCut2 {
             this.tsSaveFile,
             this.tsOpenClip,
             this.toolStripSeparator2,
-            this.tｓBGcolor,
+            this.tsBGcolor,
             this.toolStripSplitButton1,
             this.toolStripSeparator1,
             this.tsbSideView,
@@ -304,15 +304,15 @@ namespace ImgCut2 {
             this.toolStripSeparator2.Name = "toolStripSeparator2";
             this.toolStripSeparator2.Size = new System.Drawing.Size(6, 23);
             // 
-            // tｓBGcolor
+            // tsBGcolor
             // 
-            this.tｓBGcolor.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.tｓBGcolor.Image = ((Image)(resources.GetObject("tｓBGcolor.Image")));
-            this.tｓBGcolor.ImageTransparentColor = Color.Magenta;
-            this.tｓBGcolor.Name = "tｓBGcolor";
-            this.tｓBGcolor.Size = new System.Drawing.Size(23, 20);
-            this.tｓBGcolor.Text = "背景色の変更";
-            this.tｓBGcolor.Click += this.tｓBGcolor_Click;
+            this.tsBGcolor.DisplayStyle = ToolStripItemDisplayStyle.Image;
+            this.tsBGcolor.Image = ((Image)(resources.GetObject("tsBGcolor.Image")));
+            this.tsBGcolor.ImageTransparentColor = Color.Magenta;
+            this.tsBGcolor.Name = "tsBGcolor";
+            this.tsBGcolor.Size = new System.Drawing.Size(23, 20);
+            this.tsBGcolor.Text = "背景色の変更";
+            this.tsBGcolor.Click += this.tsBGcolor_Click;
             // 
             // toolStripSplitButton1
             // 

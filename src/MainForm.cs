@@ -361,7 +361,7 @@ namespace ImgCut2 {
             fMenuEdit.Dispose();
         }
 
-        private void tｓBGcolor_Click(Object sender, EventArgs e) {
+        private void tsBGcolor_Click(Object sender, EventArgs e) {
             if (this.colorDialog1.ShowDialog(this) == DialogResult.OK) {
                 // Both tabs use the chosen colour as the background behind the image.
                 this.tabPage1.BackColor = colorDialog1.Color;

@@ -229,7 +229,7 @@ namespace ImgCut2.Tests
             {
                 Ui.Get<ColorDialog>(form, "colorDialog1").Color = Color.Navy;
                 Ui.Answer(Ui.Ok);
-                Ui.Get<ToolStripButton>(form, "tｓBGcolor").PerformClick();
+                Ui.Get<ToolStripButton>(form, "tsBGcolor").PerformClick();
                 Assert.Equal(Color.Navy, Ui.Get<TabPage>(form, "tabPage1").BackColor);
                 Assert.Equal(Color.Navy, Ui.Get<TabPage>(form, "tabPage2").BackColor);
             }

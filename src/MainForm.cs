@@ -25,25 +25,18 @@ namespace ImgCut2 {
                     }
                     this.tsslBaseSize.Text = this.BaseImg.Image.Width.ToString() + " x " + this.BaseImg.Image.Height.ToString();
                     this.groupResize.Enabled = true;
-                    {
-                        float fNewWidth = this.BaseImg.ImageWidth;
-                        {
-                            float fNewHeught = this.BaseImg.ImageHeight;
-                            {
-                                float fRatio = 0.0f;
-                                // Percentages start at 100, so the pixel fields begin at the
-                                // image's own size.
-                                fRatio = (float)(float)this.numResizeYPer.Value;
-                                fRatio /= 100.0f;
-                                // The pixel fields are filled from the current percentages, so a
-                                // new image keeps the chosen scale.
-                                this.numResizeYPixel.Value = (Decimal)(int)(fNewHeught * fRatio);
-                                fRatio = (float)(float)this.numResizeXPer.Value;
-                                fRatio /= 100.0f;
-                                this.numResizeXPixel.Value = (Decimal)(int)(fNewWidth * fRatio);
-                            }
-                        }
-                    }
+                    float fNewWidth = this.BaseImg.ImageWidth;
+                    float fNewHeight = this.BaseImg.ImageHeight;
+                    // Percentages start at 100, so the pixel fields begin at the
+                    // image's own size.
+                    float fRatio = (float)this.numResizeYPer.Value;
+                    fRatio /= 100.0f;
+                    // The pixel fields are filled from the current percentages, so a
+                    // new image keeps the chosen scale.
+                    this.numResizeYPixel.Value = (int)(fNewHeight * fRatio);
+                    fRatio = (float)this.numResizeXPer.Value;
+                    fRatio /= 100.0f;
+                    this.numResizeXPixel.Value = (int)(fNewWidth * fRatio);
                 }
                 catch {
                     MessageBox.Show("有効な画像ファイルではありません。");
@@ -145,27 +138,20 @@ namespace ImgCut2 {
                 this.tabControl1.SelectedIndex = 0;
                 this.tsslBaseSize.Text = this.BaseImg.Image.Width.ToString() + " x " + this.BaseImg.Image.Height.ToString();
                 this.groupResize.Enabled = true;
-                {
-                    {
-                        {
-                            // In pixel mode the fields reset to the new image's own size, which is
-                            // 100%.
-                            if (this.radioResizePer.Checked) {
-                                float fNewWidth = this.BaseImg.ImageWidth;
-                                float fNewHeught = this.BaseImg.ImageHeight;
-                                float fRatio = 0.0f;
-                                fRatio = (float)(float)this.numResizeYPer.Value;
-                                fRatio /= 100.0f;
-                                this.numResizeYPixel.Value = (Decimal)(int)(fNewHeught * fRatio);
-                                fRatio = (float)(float)this.numResizeXPer.Value;
-                                fRatio /= 100.0f;
-                                this.numResizeXPixel.Value = (Decimal)(int)(fNewWidth * fRatio);
-                            } else {
-                                this.numResizeXPixel.Value = this.BaseImg.Image.Width;
-                                this.numResizeYPixel.Value = this.BaseImg.Image.Height;
-                            }
-                        }
-                    }
+                // In pixel mode the fields reset to the new image's own size, which is
+                // 100%.
+                if (this.radioResizePer.Checked) {
+                    float fNewWidth = this.BaseImg.ImageWidth;
+                    float fNewHeight = this.BaseImg.ImageHeight;
+                    float fRatio = (float)this.numResizeYPer.Value;
+                    fRatio /= 100.0f;
+                    this.numResizeYPixel.Value = (int)(fNewHeight * fRatio);
+                    fRatio = (float)this.numResizeXPer.Value;
+                    fRatio /= 100.0f;
+                    this.numResizeXPixel.Value = (int)(fNewWidth * fRatio);
+                } else {
+                    this.numResizeXPixel.Value = this.BaseImg.Image.Width;
+                    this.numResizeYPixel.Value = this.BaseImg.Image.Height;
                 }
             }
             catch {
@@ -194,10 +180,10 @@ namespace ImgCut2 {
                 this.numResizeYPer.Value = this.numResizeXPer.Value;
             }
             float fNewWidth = this.BaseImg.ImageWidth;
-            float fRatio = (float)(float)this.numResizeXPer.Value;
+            float fRatio = (float)this.numResizeXPer.Value;
             fRatio /= 100.0f;
             // The cast to int truncates. A 333-pixel width at 50% gives 166.5, stored as 166.
-            this.numResizeXPixel.Value = (Decimal)(int)(fNewWidth * fRatio);
+            this.numResizeXPixel.Value = (int)(fNewWidth * fRatio);
         }
         /// <summary>
         /// 高さの打ち込みでリサイズ指定を設定
@@ -206,10 +192,10 @@ namespace ImgCut2 {
             // With the aspect ratio fixed, Y pixels come from the X pixel handler instead, so this
             // is skipped.
             if (!this.checkResizeFixed.Checked) {
-                float fNewWidth = this.BaseImg.ImageHeight;
-                float fRatio = (float)(float)this.numResizeYPer.Value;
+                float fNewHeight = this.BaseImg.ImageHeight;
+                float fRatio = (float)this.numResizeYPer.Value;
                 fRatio /= 100.0f;
-                this.numResizeYPixel.Value = (Decimal)(int)(fNewWidth * fRatio);
+                this.numResizeYPixel.Value = (int)(fNewHeight * fRatio);
             }
         }
         /// <summary>
@@ -229,7 +215,7 @@ namespace ImgCut2 {
                 // example, an 800 x 600 base with X = 400 gives a ratio of 0.5 and a height of
                 // 300.
                 double fRatio = (double)this.numResizeXPixel.Value / this.BaseImg.ImageWidth;
-                this.numResizeYPixel.Value = (Decimal)(int)(fNewHeight * fRatio);
+                this.numResizeYPixel.Value = (int)(fNewHeight * fRatio);
             }
         }
         /// <summary>
@@ -264,13 +250,12 @@ namespace ImgCut2 {
             if (!this.groupResize.Enabled) {
                 return;
             }
-            Size scRsize = new Size((int)this.numResizeXPixel.Value, (int)this.numResizeYPixel.Value);
-            Bitmap bmTemp = new Bitmap(scRsize.Width, scRsize.Height);
+            Size szResize = new Size((int)this.numResizeXPixel.Value, (int)this.numResizeYPixel.Value);
+            Bitmap bmTemp = new Bitmap(szResize.Width, szResize.Height);
             using (Graphics grafc = Graphics.FromImage(bmTemp)) {
                 // The index follows the item order of listResizeMode. Reordering that list changes
                 // which mode each entry picks.
-                int j = this.listResizeMode.SelectedIndex;
-                switch (j) {
+                switch (this.listResizeMode.SelectedIndex) {
                 case 0:
                     grafc.InterpolationMode = InterpolationMode.HighQualityBicubic;
                     break;
@@ -298,7 +283,7 @@ namespace ImgCut2 {
                 }
                 // The whole source is stretched to the target size. The aspect ratio is kept only
                 // if the pixel fields keep it.
-                grafc.DrawImage(this.BaseImg.Image, 0, 0, scRsize.Width, scRsize.Height);
+                grafc.DrawImage(this.BaseImg.Image, 0, 0, szResize.Width, szResize.Height);
                 // libgdiplus (Mono) ignores a flip with no turn on a bitmap that a Graphics has
                 // drawn on, so the flips and turns work on a copy.
                 bmTemp = (Bitmap)bmTemp.Clone();
@@ -339,14 +324,13 @@ namespace ImgCut2 {
                 // Same scaling rule as LoadImageFile, but for a clipboard image.
                 if (this.radioResizePer.Checked) {
                     float fNewWidth = this.BaseImg.ImageWidth;
-                    float fNewHeught = this.BaseImg.ImageHeight;
-                    float fRatio = 0.0f;
-                    fRatio = (float)(float)this.numResizeYPer.Value;
+                    float fNewHeight = this.BaseImg.ImageHeight;
+                    float fRatio = (float)this.numResizeYPer.Value;
                     fRatio /= 100.0f;
-                    this.numResizeYPixel.Value = (Decimal)(int)(fNewHeught * fRatio);
-                    fRatio = (float)(float)this.numResizeXPer.Value;
+                    this.numResizeYPixel.Value = (int)(fNewHeight * fRatio);
+                    fRatio = (float)this.numResizeXPer.Value;
                     fRatio /= 100.0f;
-                    this.numResizeXPixel.Value = (Decimal)(int)(fNewWidth * fRatio);
+                    this.numResizeXPixel.Value = (int)(fNewWidth * fRatio);
                 } else {
                     this.numResizeXPixel.Value = this.BaseImg.Image.Width;
                     this.numResizeYPixel.Value = this.BaseImg.Image.Height;
@@ -389,18 +373,17 @@ namespace ImgCut2 {
                 String strPath = Path.GetDirectoryName(this.saveFileDialog1.FileName);
                 String strName = Path.GetFileNameWithoutExtension(this.saveFileDialog1.FileName);
                 String strExt = Path.GetExtension(this.saveFileDialog1.FileName);
-                String strSfx = "";
                 // FilterIndex is 1-based; 1 is the JPEG entry of saveFileDialog1.Filter. Only JPEG
                 // asks for a quality setting, and cancelling that dialog cancels the save.
                 if (this.saveFileDialog1.FilterIndex == 1) {
                     fJpeg.Source = bmSave;
                     fJpeg.Mode = QualityMode.Level;
-                    if (!fJpeg.ShowDialog(this).Equals(DialogResult.OK)) {
+                    if (fJpeg.ShowDialog(this) != DialogResult.OK) {
                         return;
                     }
                 }
                 
-                String strFullPath = Path.Combine(strPath, strName + strSfx + strExt);
+                String strFullPath = Path.Combine(strPath, strName + strExt);
                 // The filter index, not the typed extension, is passed to choose the format.
                 ImageManager.SaveFile((Bitmap)bmSave, strFullPath, this.saveFileDialog1.FilterIndex, fJpeg.Mode, fJpeg.Value);
             }
@@ -448,25 +431,18 @@ namespace ImgCut2 {
                 this.tabControl1.SelectedIndex = 0;
                 this.tsslBaseSize.Text = this.BaseImg.Image.Width.ToString() + " x " + this.BaseImg.Image.Height.ToString();
                 this.groupResize.Enabled = true;
-                {
-                    {
-                        {
-                            if (this.radioResizePer.Checked) {
-                                float fNewWidth = this.BaseImg.ImageWidth;
-                                float fNewHeught = this.BaseImg.ImageHeight;
-                                float fRatio = 0.0f;
-                                fRatio = (float)(float)this.numResizeYPer.Value;
-                                fRatio /= 100.0f;
-                                this.numResizeYPixel.Value = (Decimal)(int)(fNewHeught * fRatio);
-                                fRatio = (float)(float)this.numResizeXPer.Value;
-                                fRatio /= 100.0f;
-                                this.numResizeXPixel.Value = (Decimal)(int)(fNewWidth * fRatio);
-                            } else {
-                                this.numResizeXPixel.Value = this.BaseImg.Image.Width;
-                                this.numResizeYPixel.Value = this.BaseImg.Image.Height;
-                            }
-                        }
-                    }
+                if (this.radioResizePer.Checked) {
+                    float fNewWidth = this.BaseImg.ImageWidth;
+                    float fNewHeight = this.BaseImg.ImageHeight;
+                    float fRatio = (float)this.numResizeYPer.Value;
+                    fRatio /= 100.0f;
+                    this.numResizeYPixel.Value = (int)(fNewHeight * fRatio);
+                    fRatio = (float)this.numResizeXPer.Value;
+                    fRatio /= 100.0f;
+                    this.numResizeXPixel.Value = (int)(fNewWidth * fRatio);
+                } else {
+                    this.numResizeXPixel.Value = this.BaseImg.Image.Width;
+                    this.numResizeYPixel.Value = this.BaseImg.Image.Height;
                 }
             }
             catch {
@@ -633,7 +609,7 @@ namespace ImgCut2 {
                 this.Invoke(delObjCb, new object[] { imBmp });
             } else {
                 //作成したスレッド
-                this.imageList1.Images.Add(imBmp.GetThumbnailImage(60, 60, null, IntPtr.Zero));
+                this.imageList1.Images.Add(imBmp.GetThumbnailImage(this.imageList1.ImageSize.Width, this.imageList1.ImageSize.Height, null, IntPtr.Zero));
             }
         }
     }

@@ -51,11 +51,11 @@ namespace ImgCut2
             InitializeComponent();
         }
 
-        public Cutter(FormBorderStyle fbStyle, bool fBox)
+        public Cutter(FormBorderStyle fbStyle, bool fShowInTaskbar)
         {
             InitializeComponent();
                 FormBorderStyle = fbStyle;
-                ShowInTaskbar = fBox;
+                ShowInTaskbar = fShowInTaskbar;
         }
 
         /// <summary>

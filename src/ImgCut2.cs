@@ -35,11 +35,6 @@ namespace ImgCut2
 
 	//リサイズにおける補完メソッド
 	public enum Interpolation {ipNearest, ipBilinear, ipBicubic, ipLagrange, ipMitchell,
-								  /// <summary>
-								  /// These declarations are shared by the image-processing
-								  /// routines; the summary above documents the contrast, gamma and
-								  /// brightness corrections applied to grayscale values.
-								  /// </summary>
 								  ipLanczos};
 
 	//ディザの種類

@@ -298,7 +298,7 @@ namespace ImgCut2
 			// thread; this requires the control to have a parent.
 			Cursor saveCursor = this.Parent.Cursor;
 			this.Parent.Cursor = Cursors.WaitCursor;
-			img.Image = (Image)ToGray((Bitmap)img.Image);
+			img.Image = ToGray((Bitmap)img.Image);
 			this.Parent.Cursor = saveCursor;
 		}
 
@@ -306,7 +306,7 @@ namespace ImgCut2
 		{
 			Cursor saveCursor = this.Parent.Cursor;
 			this.Parent.Cursor = Cursors.WaitCursor;
-			img.Image = (Image)ToSepia((Bitmap)img.Image);
+			img.Image = ToSepia((Bitmap)img.Image);
 			this.Parent.Cursor = saveCursor;
 		}
 
@@ -339,7 +339,7 @@ namespace ImgCut2
 				for(x=0; x<bitmap.Width; x++){
 					for(y=0; y<bitmap.Height; y++){
 						Color color = bitmap.GetPixel(x, y);
-						bitmap.SetPixel(x, y, PixcelToSepia(color.R, color.G, color.B));
+						bitmap.SetPixel(x, y, PixelToSepia(color.R, color.G, color.B));
 					}
 				}
 			}
@@ -361,7 +361,7 @@ namespace ImgCut2
 				for(x=0; x<bitmap.Width; x++){
 					for(y=0; y<bitmap.Height; y++){
 						Color color = bitmap.GetPixel(x, y);
-						bitmap.SetPixel(x, y, PixcelToGray(color.R, color.G, color.B));
+						bitmap.SetPixel(x, y, PixelToGray(color.R, color.G, color.B));
 					}
 				}
 			}
@@ -372,7 +372,7 @@ namespace ImgCut2
 			return bitmap;
 		}
 
-		private Color PixcelToSepia(double dR, double dG, double dB)
+		private Color PixelToSepia(double dR, double dG, double dB)
 		{
 			// Luma weights 0.299, 0.587 and 0.114. For RGB (200,100,50) the value is 124.2, giving
 			// about (154,124,94).
@@ -386,7 +386,7 @@ namespace ImgCut2
 			return Color.FromArgb((int)dR, (int)dG, (int)dB);
 		}
 
-		private Color PixcelToGray(double dR, double dG, double dB)
+		private Color PixelToGray(double dR, double dG, double dB)
 		{
 			// Gray is the midpoint of the largest and smallest channel. For (200,100,50) that is
 			// 125.

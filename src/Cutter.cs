@@ -556,62 +556,61 @@ namespace ImgCut2
         }
 
 		/// <summary>
-		/// Accumulates the vertical offset in x and the horizontal offset in y, then swaps them
-		/// into the rectangle. The result's X is therefore the left offset (left tool panel plus
-		/// side border) and its Y is the top offset (top tool panel, caption and border).
+		/// The result's X is the left offset (left tool panel plus side border) and its Y is the
+		/// top offset (top tool panel, caption and border).
 		/// </summary>
 		private Rectangle CalcNonClientSize(bool fMenu)
         {
             int x = 0, y = 0, w = 0, h = 0;
 
-            x += toolStripContainer1.TopToolStripPanel.Height;
-            y += toolStripContainer1.LeftToolStripPanel.Width;
+            y += toolStripContainer1.TopToolStripPanel.Height;
+            x += toolStripContainer1.LeftToolStripPanel.Width;
             
             switch (this.FormBorderStyle)
             {
                 case FormBorderStyle.FixedSingle:
-                    x += SystemInformation.CaptionHeight;
-                    y += SystemInformation.FixedFrameBorderSize.Width;
-                    x += SystemInformation.FixedFrameBorderSize.Height;
+                    y += SystemInformation.CaptionHeight;
+                    x += SystemInformation.FixedFrameBorderSize.Width;
+                    y += SystemInformation.FixedFrameBorderSize.Height;
                     w += SystemInformation.FixedFrameBorderSize.Width;
                     h += SystemInformation.FixedFrameBorderSize.Height;
                     break;
                 case FormBorderStyle.Fixed3D:
-                    x += SystemInformation.CaptionHeight;
-                    y += SystemInformation.Border3DSize.Width;
-                    x += SystemInformation.Border3DSize.Height;
+                    y += SystemInformation.CaptionHeight;
+                    x += SystemInformation.Border3DSize.Width;
+                    y += SystemInformation.Border3DSize.Height;
                     w += SystemInformation.Border3DSize.Width;
                     h += SystemInformation.Border3DSize.Height;
-                    y += SystemInformation.FixedFrameBorderSize.Width;
-                    x += SystemInformation.FixedFrameBorderSize.Height;
+                    x += SystemInformation.FixedFrameBorderSize.Width;
+                    y += SystemInformation.FixedFrameBorderSize.Height;
                     w += SystemInformation.FixedFrameBorderSize.Width;
                     h += SystemInformation.FixedFrameBorderSize.Height;
                     break;
                 case FormBorderStyle.FixedDialog:
-                    x += SystemInformation.CaptionHeight;
-                    y += SystemInformation.FixedFrameBorderSize.Width;
-                    x += SystemInformation.FixedFrameBorderSize.Height;
+                    y += SystemInformation.CaptionHeight;
+                    x += SystemInformation.FixedFrameBorderSize.Width;
+                    y += SystemInformation.FixedFrameBorderSize.Height;
                     w += SystemInformation.FixedFrameBorderSize.Width;
                     h += SystemInformation.FixedFrameBorderSize.Height;
                     break;
                 case FormBorderStyle.Sizable:
-                    x += SystemInformation.CaptionHeight;
-                    y += SystemInformation.FrameBorderSize.Width;
-                    x += SystemInformation.FrameBorderSize.Height;
+                    y += SystemInformation.CaptionHeight;
+                    x += SystemInformation.FrameBorderSize.Width;
+                    y += SystemInformation.FrameBorderSize.Height;
                     w += SystemInformation.FrameBorderSize.Width;
                     h += SystemInformation.FrameBorderSize.Height;
                     break;
                 case FormBorderStyle.FixedToolWindow:
-                    x += SystemInformation.ToolWindowCaptionHeight;
-                    y += SystemInformation.FixedFrameBorderSize.Width;
-                    x += SystemInformation.FixedFrameBorderSize.Height;
+                    y += SystemInformation.ToolWindowCaptionHeight;
+                    x += SystemInformation.FixedFrameBorderSize.Width;
+                    y += SystemInformation.FixedFrameBorderSize.Height;
                     w += SystemInformation.FixedFrameBorderSize.Width;
                     h += SystemInformation.FixedFrameBorderSize.Height;
                     break;
                 case FormBorderStyle.SizableToolWindow:
-                    x += SystemInformation.ToolWindowCaptionHeight;
-                    y += SystemInformation.FrameBorderSize.Width;
-                    x += SystemInformation.FrameBorderSize.Height;
+                    y += SystemInformation.ToolWindowCaptionHeight;
+                    x += SystemInformation.FrameBorderSize.Width;
+                    y += SystemInformation.FrameBorderSize.Height;
                     w += SystemInformation.FrameBorderSize.Width;
                     h += SystemInformation.FrameBorderSize.Height;
                     break;
@@ -620,9 +619,7 @@ namespace ImgCut2
                 default:
                     break;
             }
-            // Arguments are deliberately (y, x): y holds the horizontal sum and x the vertical
-            // sum.
-            return new Rectangle(y, x, w, h);
+            return new Rectangle(x, y, w, h);
         }
 
         /// <summary>
